@@ -8,7 +8,7 @@ using Object = UnityEngine.Object;
 
 public class scene
 {
-    public GameObject camera, prefab, root, arrow;
+    public GameObject camera, prefab, arrow;
     public bool quit;
     private GameObject hover;
     private readonly HashSet<GameObject> started = new HashSet<GameObject>();
@@ -28,7 +28,7 @@ public class scene
         counter.AddComponent<TextMeshProUGUI>();
         prefab = Group(null);
         prefab.SetActive(false);
-        root = Group(counter);
+        GameObject root = Group(counter);
         speed_up faster = Sprite("speed+", null, 1, -3, 0.5f).AddComponent<speed_up>();
         speed_up slower = Sprite("speed-", null, -1, -3, 0.5f).AddComponent<speed_up>();
         faster.circle = slower.circle = root.GetComponentInChildren<rotation_manager>().gameObject;
