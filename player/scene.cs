@@ -124,7 +124,11 @@ public class scene
         {
             return;
         }
-        if (words[0] == "click")
+        if (!words.Skip(1).All(w => float.TryParse(w, out _)))
+        {
+            Debug.Log("not a number in: " + line);
+        }
+        else if (words[0] == "click")
         {
             Click(Number(1), Number(2));
         }

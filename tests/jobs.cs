@@ -110,7 +110,7 @@ public class jobs
     [Fact]
     public void KeysMoveTheCamera()
     {
-        scene world = Play("D 0.5", "RightArrow 0.5", "W 0.5", "UpArrow 0.5", "A 0.2", "LeftArrow 0.2", "S 0.2", "DownArrow 0.2");
+        scene world = Play("D 0.5", "RightArrow 0.5", "W 0.5", "UpArrow 0.5", "A 0.2", "LeftArrow 0.2", "S 0.2", "DownArrow 0.2", "D 1x");
         Assert.Equal(6, world.camera.transform.position.x, 3);
         Assert.Equal(6, world.camera.transform.position.y, 3);
     }
