@@ -99,13 +99,13 @@ public class rotation_manager : MonoBehaviour
     {
         if (isRoot == false && isBrother == false)
         {
-            rotation_manager namesake = prevConected.GetComponent<rotation_manager>();
-            ratio = (namesake.radius / radius);
+            rotation_manager previousGear = prevConected.GetComponent<rotation_manager>();
+            ratio = (previousGear.radius / radius);
         }
         if(isBrother == true)
         {
-            rotation_manager namesake_brother = brother.GetComponent<rotation_manager>();
-            ratio = (namesake_brother.previous_Conected.GetComponent<rotation_manager>().radius / namesake_brother.radius);
+            rotation_manager brotherGear = brother.GetComponent<rotation_manager>();
+            ratio = (brotherGear.previous_Conected.GetComponent<rotation_manager>().radius / brotherGear.radius);
         }
         return ratio;
 
